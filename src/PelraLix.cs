@@ -76,7 +76,8 @@ namespace PelraLix
 			/// Runs after Humanoid.Pickup; go is the picked-up object and is assumed to carry an
 			/// ItemDrop.
 			/// </summary>
-			public static void Postfix(Humanoid __instance, ref GameObject go) {
+			public static void Postfix(Humanoid __instance, bool __result, ref GameObject go) {
+				if (!__result) return;
 				ItemDrop component = go.GetComponent<ItemDrop>();
 				AddInworldText_Patch.WorldDisplay(DamageText.instance, component.m_itemData.m_shared.m_name, go.transform.position, component.m_itemData);
 			}
