@@ -10,14 +10,14 @@ namespace PelraLix
 			// Patching runs on a background thread so Main returns at once; the loop below blocks
 			// only that thread.
 			new System.Threading.Thread(() => {
-				var lib = new Harmony("com.valheim.pelralix");
-				bool flag;
+				var harmony = new Harmony("com.valheim.pelralix");
+				bool pickupResolved;
 				// Polls once a second until Humanoid.Pickup can be resolved by reflection, and
 				// only then applies the patches.
-				do { flag = AccessTools.Method(typeof(Humanoid), "Pickup") != null;
+				do { pickupResolved = AccessTools.Method(typeof(Humanoid), "Pickup") != null;
 					System.Threading.Thread.Sleep(1000); 
-				} while (!flag);
-				lib.PatchAll();
+				} while (!pickupResolved);
+				harmony.PatchAll();
 			}).Start();
 		}
 		
@@ -25,8 +25,7 @@ namespace PelraLix
 			// Printing is skipped when no console instance exists yet.
 			Console console = Console.instance;
 			if (console == null) return;
-			string logTagInitFormat = $"[Cynebex-PickupWorldDisplay]" + ": " + log;
-			console.Print(logTagInitFormat);
+			console.Print("[Cynebex-PickupWorldDisplay]" + ": " + log);
 		}
 
 		public static Color GetTypeColor(ItemDrop.ItemData.ItemType type) {
