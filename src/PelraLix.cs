@@ -85,8 +85,8 @@ namespace PelraLix
 		[HarmonyPatch(typeof(DamageText))]
 		public static class AddInworldText_Patch
 		{
-			public static void WorldDisplay(DamageText __instance, string display, Vector3 pos, ItemDrop.ItemData itemData) {
-				DamageText.WorldTextInstance twi = new DamageText.WorldTextInstance();
+			public static void WorldDisplay(DamageText damageText, string display, Vector3 pos, ItemDrop.ItemData itemData) {
+				DamageText.WorldTextInstance worldText = new DamageText.WorldTextInstance();
 				
 				Color color = GetTypeColor(itemData.m_shared.m_itemType);
 
@@ -97,21 +97,21 @@ namespace PelraLix
 				float z = UnityEngine.Random.Range(0f, 0.25f);
 				
 				Vector3 worldPos = new Vector3(pos.x + x, pos.y + y, pos.z + z);
-				twi.m_worldPos = worldPos;
-				twi.m_gui = UnityEngine.Object.Instantiate(__instance.m_worldTextBase, __instance.transform);
-				twi.m_textField = twi.m_gui.GetComponent<Text>();
+				worldText.m_worldPos = worldPos;
+				worldText.m_gui = UnityEngine.Object.Instantiate(damageText.m_worldTextBase, damageText.transform);
+				worldText.m_textField = worldText.m_gui.GetComponent<Text>();
 				// Registered with DamageText, whose list holds the text from here on; the timer is
 				// reset to zero below.
-				__instance.m_worldTexts.Add(twi);
+				damageText.m_worldTexts.Add(worldText);
 
-				twi.m_textField.color = color;
-				twi.m_textField.fontSize = __instance.m_largeFontSize;
+				worldText.m_textField.color = color;
+				worldText.m_textField.fontSize = damageText.m_largeFontSize;
 
 				// The shared name is a localization key, so it is translated before display.
 				string text = Localization.instance.Localize(display);
 
-				twi.m_textField.text = text;
-				twi.m_timer = 0f;
+				worldText.m_textField.text = text;
+				worldText.m_timer = 0f;
 			}
 		}
 		
