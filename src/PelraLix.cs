@@ -96,8 +96,7 @@ namespace PelraLix
 				float y = UnityEngine.Random.Range(0f, 0.25f);
 				float z = UnityEngine.Random.Range(0f, 0.25f);
 				
-				Vector3 worldPos = new Vector3(pos.x + x, pos.y + y, pos.z + z);
-				worldText.m_worldPos = worldPos;
+				worldText.m_worldPos = new Vector3(pos.x + x, pos.y + y, pos.z + z);
 				worldText.m_gui = UnityEngine.Object.Instantiate(damageText.m_worldTextBase, damageText.transform);
 				worldText.m_textField = worldText.m_gui.GetComponent<Text>();
 				// Registered with DamageText, whose list holds the text from here on; the timer is
@@ -108,9 +107,7 @@ namespace PelraLix
 				worldText.m_textField.fontSize = damageText.m_largeFontSize;
 
 				// The shared name is a localization key, so it is translated before display.
-				string text = Localization.instance.Localize(display);
-
-				worldText.m_textField.text = text;
+				worldText.m_textField.text = Localization.instance.Localize(display);
 				worldText.m_timer = 0f;
 			}
 		}
